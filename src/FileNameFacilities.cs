@@ -1,0 +1,15 @@
+using System;
+using System.Linq;
+
+namespace Facilities.classes {
+  public class FileNameFacilities {
+    public static string GetFileExtension(string fileName) {
+      var splitted = fileName.Split('.');
+      return splitted.Any() ? splitted.Last().ToUpper() : null;    
+    }
+
+    public static string FileNameFromCurrentDateTime() {
+      return DateTime.Now.ToString("yyyyMMddHHmmssfff");
+    }
+  }
+}

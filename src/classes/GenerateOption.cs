@@ -1,0 +1,8 @@
+namespace Facilities.classes
+{
+	public enum GenerateOption
+	{
+		WithoutRepetition,
+		WithRepetition
+	}
+}
