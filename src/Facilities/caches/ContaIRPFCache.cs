@@ -1,7 +1,6 @@
 namespace Facilities.Caches
 {
     using DataTransfer.DTO;
-    using DataTransfer.Interfaces;
     using Infra.TypeExtension;
     using System;
     using System.Collections.Generic;

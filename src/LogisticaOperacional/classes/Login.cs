@@ -63,7 +63,7 @@ namespace Facilities.classes
 
         public static decimal GetPreferenciaAsDecimal(string nomeDaVariavel, decimal valorDefault)
         {
-            var valor = GetPreferencia(nomeDaVariavel);
+            var valor = GetPreferencia(nomeDaVariavel, Convert.ToString(valorDefault));
             return valor.ToDecimal();
         }
 

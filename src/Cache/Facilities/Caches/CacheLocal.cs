@@ -2,7 +2,7 @@ using Domain.entity;
 using DataTransfer.DTO;
 using DataTransfer.Proxy;
 using Facilities.classes;
-using GRDataLink.DataLinkProxy;
+using static GRDataLink.DataLinkProxy;
 using System.Collections.Generic;
 using System.Linq;
 using WebserviceClients.Rest;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Infra.TypeExtension;
 using WebserviceClients.Rest;
 using System.Collections.Concurrent;
-using GR.Presentation.Infra.Session;
 using WebserviceClients.Services;
 using GRDataLink;
 

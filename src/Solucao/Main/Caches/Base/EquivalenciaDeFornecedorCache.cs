@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cache = Facilities.classes.Cache;
+using Cache = Facilities.Caches.Cache;
 using DataTransfer.DTO;
 using Facilities.classes;
 using WebserviceClients.Rest;

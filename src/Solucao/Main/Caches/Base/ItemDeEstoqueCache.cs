@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Infra.TypeExtension;
 using DataTransfer.DTO;
 using Facilities.classes;
-using Cache = Facilities.classes.Cache;
+using Cache = Facilities.Caches.Cache;
 using Constants.VO;
 using GRDataLink;
 

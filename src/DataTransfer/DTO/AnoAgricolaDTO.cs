@@ -1,0 +1,13 @@
+using System;
+
+namespace DataTransfer.DTO
+{
+    public class AnoAgricolaDTO : DTOVersionado<AnoAgricolaDTO>
+    {
+        public int Id { get; set; }
+        public bool Ativo { get; set; }
+        public string AnoFormatado { get; set; }
+        public DateTime DataInicial { get; set; }
+        public DateTime DataFinal { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class CentroDeCustoDTO
+    {
+        public string Nome { get; set; }
+    }
+}

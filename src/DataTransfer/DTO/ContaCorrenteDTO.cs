@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace DataTransfer.DTO
+{
+    public class ContaCorrenteDTO
+    {
+        public List<int> IdsUsuariosAutorizados { get; set; }
+    }
+}

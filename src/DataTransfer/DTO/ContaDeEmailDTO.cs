@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class ContaDeEmailDTO
+    {
+        public string Descricao { get; set; }
+    }
+}

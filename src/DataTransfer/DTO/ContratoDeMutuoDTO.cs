@@ -1,0 +1,8 @@
+namespace DataTransfer.DTO
+{
+    public class ContratoDeMutuoDTO
+    {
+        public int IdEmpresa { get; set; }
+        public EmpresaDTO Empresa { get; set; }
+    }
+}

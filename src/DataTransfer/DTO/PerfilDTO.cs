@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class PerfilDTO
+    {
+        public string Nome { get; set; }
+    }
+}

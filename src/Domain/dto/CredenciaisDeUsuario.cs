@@ -1,0 +1,6 @@
+namespace Domain.dto
+{
+    public class CredenciaisDeUsuario
+    {
+    }
+}

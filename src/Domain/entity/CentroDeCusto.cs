@@ -1,0 +1,7 @@
+namespace Domain.entity
+{
+    public class CentroDeCusto
+    {
+        public string Nome { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Domain.entity
+{
+    public class UsuarioAutorizadoDaGranja
+    {
+        public int IdUsuario { get; set; }
+    }
+}
