@@ -22,8 +22,8 @@ namespace Facilities.classes {
       rowsInClipboard = getRowRange();
       numberOfRows = getNumberOfRows();
       numberOfColums = getNumberOfColumns();
-      validateReadOnlyCells(grid);
       validateCellArea(grid);
+      validateReadOnlyCells(grid);
       clipBoardData = new decimal[numberOfRows, numberOfColums];
       clipBoardData = tranformClipboardData();
       pasteData(grid);

@@ -25,7 +25,7 @@ namespace Facilities.classes {
 
     public FilterManager(BindingList<T> originalData) {
       OriginalData = originalData;
-      FilteredData = new BindingList<T>(originalData);
+      FilteredData = new BindingList<T>(originalData.ToList());
     }
 
     public FilterManager(IEnumerable<T> originalData) {

@@ -69,7 +69,7 @@ namespace Facilities.Tests
             Assert.Equal(new object[] { null, null, null }, linha(0));
         }
 
-        [Fact(Skip = "DataGridFacilities.Paste checks read-only cells before the area: rows past the grid throw ArgumentOutOfRangeException first")]
+        [Fact]
         public void ColarRecusaMaisLinhasQueAGrade()
         {
             grade.CurrentCell = grade.Rows[2].Cells[0];

@@ -104,5 +104,18 @@ namespace Facilities.Tests
             Assert.Equal(new[] { "Boa Vista" }, filtros.GetOptions("Fazenda").SelectedCaptions());
             Assert.Equal(2, filtros.OriginalData.Count);
         }
+
+        [Fact]
+        public void FiltrarNaoPerdeOsDadosOriginaisDaBindingList()
+        {
+            var lista = new System.ComponentModel.BindingList<Lancamento>(filtros.OriginalData.ToList());
+            var gerente = new FilterManager<Lancamento>(lista);
+
+            desmarca(gerente.GetOptions("Fazenda"), "Aurora");
+            gerente.ApplyFilters();
+
+            Assert.Equal(2, gerente.FilteredData.Count);
+            Assert.Equal(4, lista.Count);
+        }
     }
 }

@@ -16,11 +16,6 @@ namespace Facilities.Tests
 
         public RawPrinterHelperTest()
         {
-            // The runner shadow-copies the assemblies; Mono looks for the spooler stand-in beside the copy.
-            var assembly = typeof(RawPrinterHelper).Assembly;
-            var copia = Path.Combine(Path.GetDirectoryName(assembly.Location), "libwinspool.Drv.so");
-            if (!File.Exists(copia))
-                File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), "libwinspool.Drv.so"), copia);
             Directory.CreateDirectory(pasta);
             Environment.SetEnvironmentVariable("IMPRESSORAS", pasta);
         }
