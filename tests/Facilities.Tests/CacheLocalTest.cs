@@ -1,0 +1,32 @@
+namespace Facilities.Tests
+{
+    public class CacheLocalTest : ComServidor
+    {
+        [Fact]
+        public void ListasVemDoServidor()
+        {
+            Assert.Equal(2, CacheLocal.Bancos.Count);
+            Assert.Equal(new[] { "Ana", "Bruno" }, CacheLocal.Usuarios.Select(u => u.Nome));
+        }
+
+        [Fact]
+        public void FiltrosDerivadosDasListas()
+        {
+            Assert.Equal(new[] { "Juros", "Venda" }, CacheLocal.EventosFinanceirosDeEntrada.Select(e => e.Nome));
+            Assert.Equal(new[] { 7, 8 }, Assert.Single(CacheLocal.ContasCorrentesPermitidas).IdsUsuariosAutorizados);
+        }
+
+        [Fact]
+        public void ContratosAtivosTrazemClienteEUnidade()
+        {
+            Assert.Equal(new[] { "C1 Receita Federal Matriz", "C2 Ana Cliente Filial Norte" },
+                CacheLocal.ContratosDeServicosAtivos.Select(c => $"{c.CodigoOuNumeroDoContrato} {c.NomeDoCliente} {c.NomeDaUnidadeDeNegocio}"));
+        }
+
+        [Fact]
+        public void ListaQueOServidorNaoTemViraListaVazia()
+        {
+            Assert.Empty(CacheLocal.CategoriasDeFinanciamento);
+        }
+    }
+}
