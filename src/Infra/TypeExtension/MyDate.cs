@@ -9,7 +9,7 @@ namespace Infra.TypeExtension
 
         public static DateTime Parse(string data)
         {
-            return DateTime.ParseExact(data.Trim(), formatos, CultureInfo.InvariantCulture, DateTimeStyles.None);
+            return DateTime.ParseExact(data.Trim(), formatos, CultureInfo.CurrentCulture, DateTimeStyles.None);
         }
 
         public static DateTime? ParseNull(string data)
