@@ -42,11 +42,6 @@ namespace Servidor
             new Thread(atende) { IsBackground = true }.Start();
         }
 
-        public void Para()
-        {
-            listener.Close();
-        }
-
         private void atende()
         {
             while (listener.IsListening)

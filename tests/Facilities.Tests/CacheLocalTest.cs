@@ -28,5 +28,17 @@ namespace Facilities.Tests
         {
             Assert.Empty(CacheLocal.CategoriasDeFinanciamento);
         }
+
+        [Fact]
+        public void ContratosDeMutuoLigadosAsSuasEmpresas()
+        {
+            Servidor.Grava("Financeiro3/ListaContratosDeMutuo", new
+            {
+                Contratos = new[] { new { IdEmpresa = 2 }, new { IdEmpresa = 9 } },
+                Empresas = new[] { new { Id = 2, RazaoSocial = "Agro Antiga" } }
+            });
+
+            Assert.Equal(new[] { "Agro Antiga", null }, CacheLocal.ContratosDeMutuo.Select(c => c.Empresa?.RazaoSocial));
+        }
     }
 }
