@@ -144,32 +144,38 @@ namespace Facilities.Caches
                 return;
 
             carregando = true;
-            List<ParametroDeSistemaDTO> listaParametro = WebserviceClients.Services.Administracao.ListaParametrosDeSistema(classes.Login.SessionId).ToList();
-
-            parametrosDic = parametros == null ? new Dictionary<string, ParametroDeSistemaDTO>() : parametros.ToDictionary(e => e.Nome);
-            parametros = parametros ?? new List<ParametroDeSistemaDTO>();
-
-            parametros.Clear();
-            foreach (ParametroDeSistemaDTO parametroTmp in listaParametro)
+            try
             {
-                if (!parametrosDic.ContainsKey(parametroTmp.Nome))
-                {
-                    parametrosDic.Add(parametroTmp.Nome, parametroTmp);
-                    parametros.Add(parametroTmp);
-                }
-                else
-                {
-                    ParametroDeSistemaDTO parametro = parametrosDic[parametroTmp.Nome];
-                    parametros.Add(parametro);
+                List<ParametroDeSistemaDTO> listaParametro = WebserviceClients.Services.Administracao.ListaParametrosDeSistema(classes.Login.SessionId).ToList();
 
-                    if (!parametro.TimeStamp.SequenceEqual(parametroTmp.TimeStamp))
-                        ParametroDeSistemaDTO.Copia(parametroTmp, parametro);
+                parametrosDic = parametros == null ? new Dictionary<string, ParametroDeSistemaDTO>() : parametros.ToDictionary(e => e.Nome);
+                parametros = parametros ?? new List<ParametroDeSistemaDTO>();
+
+                parametros.Clear();
+                foreach (ParametroDeSistemaDTO parametroTmp in listaParametro)
+                {
+                    if (!parametrosDic.ContainsKey(parametroTmp.Nome))
+                    {
+                        parametrosDic.Add(parametroTmp.Nome, parametroTmp);
+                        parametros.Add(parametroTmp);
+                    }
+                    else
+                    {
+                        ParametroDeSistemaDTO parametro = parametrosDic[parametroTmp.Nome];
+                        parametros.Add(parametro);
+
+                        if (!parametro.TimeStamp.SequenceEqual(parametroTmp.TimeStamp))
+                            ParametroDeSistemaDTO.Copia(parametroTmp, parametro);
+                    }
                 }
+
+                parametrosDic = parametros.ToDictionary(e => e.Nome);
+                CalculaVersao();
             }
-
-            CalculaVersao();
-
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
 
 

@@ -50,32 +50,37 @@ namespace Facilities.Caches
 			if (carregando)
 				return;
 			carregando = true;
-
-			var novos_empresas = DataLinkProxy.DataLink.ListaEmpresas();
-
-			empresasDic = empresas == null ? new Dictionary<int, EmpresaDTO>() : empresas.ToDictionary(e => e.Id);
-			empresas = empresas ?? new List<EmpresaDTO>();
-			empresas.Clear();
-			foreach (EmpresaDTO novo_empresa in novos_empresas)
+			try
 			{
-				if (!empresasDic.ContainsKey(novo_empresa.Id))
+				var novos_empresas = DataLinkProxy.DataLink.ListaEmpresas();
+
+				empresasDic = empresas == null ? new Dictionary<int, EmpresaDTO>() : empresas.ToDictionary(e => e.Id);
+				empresas = empresas ?? new List<EmpresaDTO>();
+				empresas.Clear();
+				foreach (EmpresaDTO novo_empresa in novos_empresas)
 				{
-					empresasDic.Add(novo_empresa.Id, novo_empresa);
-					empresas.Add(novo_empresa);
+					if (!empresasDic.ContainsKey(novo_empresa.Id))
+					{
+						empresasDic.Add(novo_empresa.Id, novo_empresa);
+						empresas.Add(novo_empresa);
+					}
+					else
+					{
+						EmpresaDTO empresa = empresasDic[novo_empresa.Id];
+						empresas.Add(empresa);
+						if (empresa.TimeStamp.SequenceEqual(novo_empresa.TimeStamp))
+							continue;
+						EmpresaDTO.Copia(novo_empresa, empresa);
+					}
 				}
-				else
-				{
-					EmpresaDTO empresa = empresasDic[novo_empresa.Id];
-					empresas.Add(empresa);
-					if (empresa.TimeStamp.SequenceEqual(novo_empresa.TimeStamp))
-						continue;
-					EmpresaDTO.Copia(novo_empresa, empresa);
-				}
+
+				empresasDic = empresas.ToDictionary(e => e.Id);
+				CalculaVersao();
 			}
-
-			CalculaVersao();
-
-			carregando = false;
+			finally
+			{
+				carregando = false;
+			}
 		}
 
 		public void Ordena()

@@ -1,3 +1,6 @@
+using DataTransfer.DTO;
+using Newtonsoft.Json.Linq;
+
 namespace Facilities.Tests
 {
     public class ContaContabilCacheTest : ComServidor
@@ -17,6 +20,30 @@ namespace Facilities.Tests
         {
             Assert.Equal(12, Cache.ContaContabilCache.ConsultaContaPorCodigo(302).Id);
             Assert.Null(Cache.ContaContabilCache.ConsultaContaPorCodigo(999));
+        }
+
+        [Fact]
+        public void ReiniciaFazAProximaConsultaLerDoServidor()
+        {
+            var cache = new ContaContabilCache();
+            Assert.NotNull(cache.ConsultaContaPorCodigo(101));
+            var contas = JArray.FromObject(Servidor.Base["ContabilidadeGerencialAPI/ContasContabeis"]);
+            contas[3]["Id"] = 14;
+            contas[3]["CodigoReduzido"] = 102;
+            try
+            {
+                Servidor.Grava("ContabilidadeGerencialAPI/ContasContabeis", contas);
+                cache.Reinicia();
+                cache.AdicionaConta(new ContaContabilDTO { Id = 14, CodigoReduzido = 102 });
+
+                Assert.Null(cache.ConsultaContaPorId(13));
+                Assert.Null(cache.ConsultaContaPorCodigo(101));
+                Assert.Equal(14, cache.ConsultaContaPorCodigo(102).Id);
+            }
+            finally
+            {
+                Servidor.Restaura();
+            }
         }
     }
 }

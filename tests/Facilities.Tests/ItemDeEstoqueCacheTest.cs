@@ -1,3 +1,6 @@
+using System.IO;
+using DataTransfer.DTO;
+using GRDataLink;
 using Newtonsoft.Json.Linq;
 
 namespace Facilities.Tests
@@ -20,6 +23,46 @@ namespace Facilities.Tests
             Assert.Equal(new[] { "Adubo", "Soja" }, cache.Produtos.Select(i => i.Nome));
             Assert.Equal(new[] { "Soja" }, cache.ProdutosAgricolas.Select(i => i.Nome));
             Assert.Equal(new[] { "Diesel" }, cache.Combustiveis.Select(i => i.Nome));
+        }
+
+        [Fact]
+        public void LimpaFazAProximaConsultaLerDoServidor()
+        {
+            var cache = new ItemDeEstoqueCache();
+            Assert.NotNull(cache.Consulta(43));
+            var itens = JArray.FromObject(Servidor.Base["EstoquesAPI/ItensDeEstoque"]);
+            itens[3]["Id"] = 44;
+            try
+            {
+                Servidor.Grava("EstoquesAPI/ItensDeEstoque", itens);
+                cache.Limpa();
+                cache.Adiciona(new ItemDeEstoqueDTO { Id = 44 });
+
+                Assert.Null(cache.Consulta(43));
+                Assert.Equal("Milho", cache.Consulta(44).Nome);
+            }
+            finally
+            {
+                Servidor.Restaura();
+            }
+        }
+
+        [Fact]
+        public void OfflineOsItensFicamSemGrupoEInsumosNaoFalha()
+        {
+            _ = Cache.ItemDeEstoqueCache; // builds every cache online before the switch
+            Servidor.Grava("offline/ListaItensDeEstoque", Servidor.Base["EstoquesAPI/ItensDeEstoque"]);
+            DataLinkProxy.DataLink = new LocalDataLink(Path.Combine(Servidor.Pasta, "offline"));
+            try
+            {
+                var cache = new ItemDeEstoqueCache();
+                Assert.Equal(new[] { "Soja" }, cache.ProdutosAgricolas.Select(i => i.Nome));
+                Assert.Empty(cache.Insumos);
+            }
+            finally
+            {
+                DataLinkProxy.DataLink = new RemoteDataLink();
+            }
         }
 
         [Fact]

@@ -50,35 +50,41 @@ namespace Facilities.Caches
                 return;
 
             carregando = true;
-            List<GrupoDeEstoqueDTO> listaGrupoDeEstoqueDTO = DataLinkProxy.DataLink.ListaGruposDeEstoque();
-
-            gruposDic = grupos == null ? new Dictionary<int, GrupoDeEstoqueDTO>() : grupos.ToDictionary(e => e.Id);
-            grupos = grupos ?? new List<GrupoDeEstoqueDTO>();
-
-            grupos.Clear();
-            foreach (GrupoDeEstoqueDTO grupoTmp in listaGrupoDeEstoqueDTO)
+            try
             {
-                if (!gruposDic.ContainsKey(grupoTmp.Id))
-                {
-                    gruposDic.Add(grupoTmp.Id, grupoTmp);
-                    grupos.Add(grupoTmp);
-                    carregaObjetosRelacionados(grupoTmp);
-                }
-                else
-                {
-                    GrupoDeEstoqueDTO grupo = gruposDic[grupoTmp.Id];
-                    grupos.Add(grupo);
+                List<GrupoDeEstoqueDTO> listaGrupoDeEstoqueDTO = DataLinkProxy.DataLink.ListaGruposDeEstoque();
 
-                    if (!grupo.TimeStamp.SequenceEqual(grupoTmp.TimeStamp))
-                        GrupoDeEstoqueDTO.Copia(grupoTmp, grupo);
+                gruposDic = grupos == null ? new Dictionary<int, GrupoDeEstoqueDTO>() : grupos.ToDictionary(e => e.Id);
+                grupos = grupos ?? new List<GrupoDeEstoqueDTO>();
 
-                    carregaObjetosRelacionados(grupo);
+                grupos.Clear();
+                foreach (GrupoDeEstoqueDTO grupoTmp in listaGrupoDeEstoqueDTO)
+                {
+                    if (!gruposDic.ContainsKey(grupoTmp.Id))
+                    {
+                        gruposDic.Add(grupoTmp.Id, grupoTmp);
+                        grupos.Add(grupoTmp);
+                        carregaObjetosRelacionados(grupoTmp);
+                    }
+                    else
+                    {
+                        GrupoDeEstoqueDTO grupo = gruposDic[grupoTmp.Id];
+                        grupos.Add(grupo);
+
+                        if (!grupo.TimeStamp.SequenceEqual(grupoTmp.TimeStamp))
+                            GrupoDeEstoqueDTO.Copia(grupoTmp, grupo);
+
+                        carregaObjetosRelacionados(grupo);
+                    }
                 }
+
+                gruposDic = grupos.ToDictionary(e => e.Id);
+                CalculaVersao();
             }
-
-            CalculaVersao();
-
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()

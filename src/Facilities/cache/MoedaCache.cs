@@ -54,32 +54,38 @@ namespace Facilities.Caches
                 return;
 
             carregando = true;
-            List<MoedaDTO> listaMoeda = WebserviceClients.Services.Financeiro3.ListaMoedas(classes.Login.SessionId);
-
-            moedasDic = moedas == null ? new Dictionary<int, MoedaDTO>() : moedas.ToDictionary(e => e.Id);
-            moedas = moedas ?? new List<MoedaDTO>();
-
-            moedas.Clear();
-            foreach (MoedaDTO moedaTmp in listaMoeda)
+            try
             {
-                if (!moedasDic.ContainsKey(moedaTmp.Id))
-                {
-                    moedasDic.Add(moedaTmp.Id, moedaTmp);
-                    moedas.Add(moedaTmp);
-                }
-                else
-                {
-                    MoedaDTO moeda = moedasDic[moedaTmp.Id];
-                    moedas.Add(moeda);
+                List<MoedaDTO> listaMoeda = WebserviceClients.Services.Financeiro3.ListaMoedas(classes.Login.SessionId);
 
-                    if (!moeda.TimeStamp.SequenceEqual(moedaTmp.TimeStamp))
-                        MoedaDTO.Copy(moedaTmp, moeda);
+                moedasDic = moedas == null ? new Dictionary<int, MoedaDTO>() : moedas.ToDictionary(e => e.Id);
+                moedas = moedas ?? new List<MoedaDTO>();
+
+                moedas.Clear();
+                foreach (MoedaDTO moedaTmp in listaMoeda)
+                {
+                    if (!moedasDic.ContainsKey(moedaTmp.Id))
+                    {
+                        moedasDic.Add(moedaTmp.Id, moedaTmp);
+                        moedas.Add(moedaTmp);
+                    }
+                    else
+                    {
+                        MoedaDTO moeda = moedasDic[moedaTmp.Id];
+                        moedas.Add(moeda);
+
+                        if (!moeda.TimeStamp.SequenceEqual(moedaTmp.TimeStamp))
+                            MoedaDTO.Copy(moedaTmp, moeda);
+                    }
                 }
+
+                moedasDic = moedas.ToDictionary(e => e.Id);
+                CalculaVersao();
             }
-
-            CalculaVersao();
-
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()

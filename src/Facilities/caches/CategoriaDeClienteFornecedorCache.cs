@@ -32,31 +32,36 @@ namespace Facilities.Caches
             if (carregando) return;
 
             carregando = true;
-
-            var categorias = Services.Financeiro3.ListaCategoriasDeClientesFornecedores(classes.Login.SessionId);
-
-            categoriasDic = this.categorias == null ? new Dictionary<int, CategoriaDeClienteFornecedorDTO>() :
-                            this.categorias.ToDictionary(e => e.Id);
-            this.categorias = this.categorias ?? new List<CategoriaDeClienteFornecedorDTO>();
-            this.categorias.Clear();
-            foreach (var categoria in categorias)
+            try
             {
-                if (!categoriasDic.ContainsKey(categoria.Id))
+                var categorias = Services.Financeiro3.ListaCategoriasDeClientesFornecedores(classes.Login.SessionId);
+
+                categoriasDic = this.categorias == null ? new Dictionary<int, CategoriaDeClienteFornecedorDTO>() :
+                                this.categorias.ToDictionary(e => e.Id);
+                this.categorias = this.categorias ?? new List<CategoriaDeClienteFornecedorDTO>();
+                this.categorias.Clear();
+                foreach (var categoria in categorias)
                 {
-                    categoriasDic.Add(categoria.Id, categoria);
-                    this.categorias.Add(categoria);
-                    continue;
+                    if (!categoriasDic.ContainsKey(categoria.Id))
+                    {
+                        categoriasDic.Add(categoria.Id, categoria);
+                        this.categorias.Add(categoria);
+                        continue;
+                    }
+
+                    var categoriaNoCache = categoriasDic[categoria.Id];
+                    this.categorias.Add(categoriaNoCache);
+                    if (!categoriaNoCache.TimeStamp.SequenceEqual(categoria.TimeStamp))
+                        CategoriaDeClienteFornecedorDTO.Copia(categoria, categoriaNoCache);
                 }
 
-                var categoriaNoCache = categoriasDic[categoria.Id];
-                this.categorias.Add(categoriaNoCache);
-                if (!categoriaNoCache.TimeStamp.SequenceEqual(categoria.TimeStamp))
-                    CategoriaDeClienteFornecedorDTO.Copia(categoria, categoriaNoCache);
+                categoriasDic = this.categorias.ToDictionary(e => e.Id);
+                CalculaVersao();
             }
-
-            CalculaVersao();
-
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()

@@ -94,35 +94,39 @@ namespace Facilities.Caches
             if (carregando) return;
 
             carregando = true;
-
-            var contas = Services.IRPFService.ListaContasIRPF(classes.Login.SessionId).OrderBy(c => c.Classificacao).ToList();
-
-            contasPorIdDic = this.contas == null ? new Dictionary<int, ContaIRPFDTO>() :
-                            this.contas.ToDictionary(e => e.Id);
-            this.contas = this.contas ?? new List<ContaIRPFDTO>();
-            this.contas.Clear();
-            foreach (var conta in contas)
+            try
             {
-                if (!contasPorIdDic.ContainsKey(conta.Id))
+                var contas = Services.IRPFService.ListaContasIRPF(classes.Login.SessionId).OrderBy(c => c.Classificacao).ToList();
+
+                contasPorIdDic = this.contas == null ? new Dictionary<int, ContaIRPFDTO>() :
+                                this.contas.ToDictionary(e => e.Id);
+                this.contas = this.contas ?? new List<ContaIRPFDTO>();
+                this.contas.Clear();
+                foreach (var conta in contas)
                 {
-                    contasPorIdDic.Add(conta.Id, conta);
-                    this.contas.Add(conta);
-                    continue;
+                    if (!contasPorIdDic.ContainsKey(conta.Id))
+                    {
+                        contasPorIdDic.Add(conta.Id, conta);
+                        this.contas.Add(conta);
+                        continue;
+                    }
+
+                    var contaNoCache = contasPorIdDic[conta.Id];
+                    this.contas.Add(contaNoCache);
+                    if (contaNoCache.TimeStamp.SequenceEqual(conta.TimeStamp)) continue;
+
+                    ContaIRPFDTO.Copia(conta, contaNoCache);
                 }
+                contasPorIdDic = this.contas.ToDictionary(u => u.Id);
 
-                var contaNoCache = contasPorIdDic[conta.Id];
-                this.contas.Add(contaNoCache);
-                if (contaNoCache.TimeStamp.SequenceEqual(conta.TimeStamp)) continue;
+                contasPorCodigoDic = this.contas.Where(c => c.CodigoReduzido > 0).ToDictionary(c => c.CodigoReduzido);
 
-                ContaIRPFDTO.Copia(conta, contaNoCache);
+                CalculaVersao();
             }
-            contasPorIdDic = this.contas.ToDictionary(u => u.Id);
-
-            contasPorCodigoDic = this.contas.Where(c => c.CodigoReduzido > 0).ToDictionary(c => c.CodigoReduzido);
-
-            CalculaVersao();
-
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()
@@ -174,6 +178,8 @@ namespace Facilities.Caches
 
         public void AdicionaConta(ContaIRPFDTO conta)
         {
+            if (contas == null) return; // reiniciado: a próxima leitura já traz a conta do servidor
+
             contas.Add(conta);
             var contasOrdenadas = contas.OrderBy(c => c.Classificacao).ToList();
             contas.Clear();
@@ -187,6 +193,8 @@ namespace Facilities.Caches
 
         public void ExcluiConta(ContaIRPFDTO conta)
         {
+            if (contas == null) return;
+
             contas.Remove(conta);
             contasPorIdDic.Remove(conta.Id);
             if (conta.CodigoReduzido > 0)
@@ -198,6 +206,8 @@ namespace Facilities.Caches
         public override void Reinicia()
         {
             contas = null;
+            contasPorIdDic = null;
+            contasPorCodigoDic = null;
         }
     }
 }

@@ -32,32 +32,37 @@ namespace Facilities.Caches
             if (carregando) return;
 
             carregando = true;
-
-            var regras = Services.Integracao.ListaRegrasDeContabilizacaoDeCompraDORNEVO(classes.Login.SessionId);
-
-            regrasDic = this.regras == null ? new Dictionary<int, RegraDeContabilizacaoDeComprasJMKDTO>() :
-                            this.regras.ToDictionary(r => r.IdCliente);
-            this.regras = this.regras ?? new List<RegraDeContabilizacaoDeComprasJMKDTO>();
-            this.regras.Clear();
-            foreach (var regra in regras)
+            try
             {
-                if (!regrasDic.ContainsKey(regra.IdCliente))
+                var regras = Services.Integracao.ListaRegrasDeContabilizacaoDeCompraDORNEVO(classes.Login.SessionId);
+
+                regrasDic = this.regras == null ? new Dictionary<int, RegraDeContabilizacaoDeComprasJMKDTO>() :
+                                this.regras.ToDictionary(r => r.IdCliente);
+                this.regras = this.regras ?? new List<RegraDeContabilizacaoDeComprasJMKDTO>();
+                this.regras.Clear();
+                foreach (var regra in regras)
                 {
-                    regrasDic.Add(regra.IdCliente, regra);
-                    this.regras.Add(regra);
-                    continue;
+                    if (!regrasDic.ContainsKey(regra.IdCliente))
+                    {
+                        regrasDic.Add(regra.IdCliente, regra);
+                        this.regras.Add(regra);
+                        continue;
+                    }
+
+                    var regraNoCache = regrasDic[regra.IdCliente];
+                    this.regras.Add(regraNoCache);
+                    if (regraNoCache.TimeStamp.SequenceEqual(regra.TimeStamp)) continue;
+
+                    RegraDeContabilizacaoDeComprasJMKDTO.Copia(regra, regraNoCache);
                 }
 
-                var regraNoCache = regrasDic[regra.IdCliente];
-                this.regras.Add(regraNoCache);
-                if (regraNoCache.TimeStamp.SequenceEqual(regra.TimeStamp)) continue;
-
-                RegraDeContabilizacaoDeComprasJMKDTO.Copia(regra, regraNoCache);
+                regrasDic = this.regras.ToDictionary(r => r.IdCliente);
+                CalculaVersao();
             }
-
-            CalculaVersao();
-
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()

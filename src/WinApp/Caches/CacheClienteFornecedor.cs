@@ -111,31 +111,37 @@ namespace Facilities.Caches
                 return;
 
             carregando = true;
-
-            var listaClientesFornecedores = DataLinkProxy.DataLink.ListaClientesFornecedores();
-
-            clientesFornecedoresDic = clientesFornecedores == null ? new Dictionary<int, ClienteFornecedorDTO>() : clientesFornecedores.ToDictionary(e => e.Id);
-            clientesFornecedores = clientesFornecedores ?? new List<ClienteFornecedorDTO>();
-            clientesFornecedores.Clear();
-            foreach (var clifor in listaClientesFornecedores)
+            try
             {
-                if (!clientesFornecedoresDic.ContainsKey(clifor.Id))
+                var listaClientesFornecedores = DataLinkProxy.DataLink.ListaClientesFornecedores();
+
+                clientesFornecedoresDic = clientesFornecedores == null ? new Dictionary<int, ClienteFornecedorDTO>() : clientesFornecedores.ToDictionary(e => e.Id);
+                clientesFornecedores = clientesFornecedores ?? new List<ClienteFornecedorDTO>();
+                clientesFornecedores.Clear();
+                foreach (var clifor in listaClientesFornecedores)
                 {
-                    clientesFornecedoresDic.Add(clifor.Id, clifor);
-                    clientesFornecedores.Add(clifor);
-                    atualizaReferencias(clifor);
+                    if (!clientesFornecedoresDic.ContainsKey(clifor.Id))
+                    {
+                        clientesFornecedoresDic.Add(clifor.Id, clifor);
+                        clientesFornecedores.Add(clifor);
+                        atualizaReferencias(clifor);
+                    }
+                    else
+                    {
+                        var estadoAtual = clientesFornecedoresDic[clifor.Id];
+                        clientesFornecedores.Add(estadoAtual);
+                        if (!estadoAtual.TimeStamp.SequenceEqual(clifor.TimeStamp))
+                            ClienteFornecedorDTO.Copia(clifor, estadoAtual);
+                        atualizaReferencias(estadoAtual);
+                    }
                 }
-                else
-                {
-                    var estadoAtual = clientesFornecedoresDic[clifor.Id];
-                    clientesFornecedores.Add(estadoAtual);
-                    if (!estadoAtual.TimeStamp.SequenceEqual(clifor.TimeStamp))
-                        ClienteFornecedorDTO.Copia(clifor, estadoAtual);
-                    atualizaReferencias(estadoAtual);
-                }
+                clientesFornecedoresDic = clientesFornecedores.ToDictionary(e => e.Id);
+                CalculaVersao();
             }
-            CalculaVersao();
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public ClienteFornecedorDTO Consulta(int id)

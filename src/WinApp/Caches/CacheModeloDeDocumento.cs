@@ -42,29 +42,35 @@ namespace Facilities.Caches
                 return;
 
             carregando = true;
-
-            var listaModelos = Services.Ferramentas.ListaModelosDeDocumentos(Login.SessionId);
-            modelosDic = modelos == null ? new Dictionary<int, ModeloDeDocumentoDTO>() : modelos.ToDictionary(e => e.Id);
-            modelos = modelos ?? new List<ModeloDeDocumentoDTO>();
-            modelos.Clear();
-            foreach (var tag in listaModelos)
+            try
             {
-                if (!modelosDic.ContainsKey(tag.Id))
+                var listaModelos = Services.Ferramentas.ListaModelosDeDocumentos(Login.SessionId);
+                modelosDic = modelos == null ? new Dictionary<int, ModeloDeDocumentoDTO>() : modelos.ToDictionary(e => e.Id);
+                modelos = modelos ?? new List<ModeloDeDocumentoDTO>();
+                modelos.Clear();
+                foreach (var tag in listaModelos)
                 {
-                    modelosDic.Add(tag.Id, tag);
-                    modelos.Add(tag);
+                    if (!modelosDic.ContainsKey(tag.Id))
+                    {
+                        modelosDic.Add(tag.Id, tag);
+                        modelos.Add(tag);
+                    }
+                    else
+                    {
+                        var estadoAtual = modelosDic[tag.Id];
+                        modelos.Add(estadoAtual);
+                        if (estadoAtual.TimeStamp.SequenceEqual(tag.TimeStamp))
+                            continue;
+                        ModeloDeDocumentoDTO.Copia(tag, estadoAtual);
+                    }
                 }
-                else
-                {
-                    var estadoAtual = modelosDic[tag.Id];
-                    modelos.Add(estadoAtual);
-                    if (estadoAtual.TimeStamp.SequenceEqual(tag.TimeStamp))
-                        continue;
-                    ModeloDeDocumentoDTO.Copia(tag, estadoAtual);
-                }
+                modelosDic = modelos.ToDictionary(e => e.Id);
+                CalculaVersao();
             }
-            CalculaVersao();
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()

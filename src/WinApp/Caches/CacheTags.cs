@@ -48,29 +48,35 @@ namespace Facilities.Caches
                 return;
 
             carregando = true;
-
-            var listaTags = Services.Administracao.ListaTags(Login.SessionId);
-            tagsDic = tags == null ? new Dictionary<int, TagDTO>() : tags.ToDictionary(e => e.Id);
-            tags = tags ?? new List<TagDTO>();
-            tags.Clear();
-            foreach (var tag in listaTags)
+            try
             {
-                if (!tagsDic.ContainsKey(tag.Id))
+                var listaTags = Services.Administracao.ListaTags(Login.SessionId);
+                tagsDic = tags == null ? new Dictionary<int, TagDTO>() : tags.ToDictionary(e => e.Id);
+                tags = tags ?? new List<TagDTO>();
+                tags.Clear();
+                foreach (var tag in listaTags)
                 {
-                    tagsDic.Add(tag.Id, tag);
-                    tags.Add(tag);
+                    if (!tagsDic.ContainsKey(tag.Id))
+                    {
+                        tagsDic.Add(tag.Id, tag);
+                        tags.Add(tag);
+                    }
+                    else
+                    {
+                        var estadoAtual = tagsDic[tag.Id];
+                        tags.Add(estadoAtual);
+                        if (estadoAtual.TimeStamp.SequenceEqual(tag.TimeStamp))
+                            continue;
+                        TagDTO.Copia(tag, estadoAtual);
+                    }
                 }
-                else
-                {
-                    var estadoAtual = tagsDic[tag.Id];
-                    tags.Add(estadoAtual);
-                    if (estadoAtual.TimeStamp.SequenceEqual(tag.TimeStamp))
-                        continue;
-                    TagDTO.Copia(tag, estadoAtual);
-                }
+                tagsDic = tags.ToDictionary(e => e.Id);
+                CalculaVersao();
             }
-            CalculaVersao();
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
 
 

@@ -113,42 +113,46 @@ namespace Facilities.Caches
                 return;
 
             carregando = true;
-
-            var tmpRest = RestClient.Get<List<ContaContabilDTO>>("ContabilidadeGerencialAPI/ContasContabeis");
-
-            List<ContaContabilDTO> tmp = tmpRest.OrderBy(c => c.Classificacao).ToList();
-
-            contasPorIdDic = contas == null ? new Dictionary<int, ContaContabilDTO>() : contas.ToDictionary(e => e.Id);
-
-            contas = contas ?? new List<ContaContabilDTO>();
-            contas.Clear();
-
-            foreach (ContaContabilDTO obj in tmp)
+            try
             {
-                if (!contasPorIdDic.ContainsKey(obj.Id))
+                var tmpRest = RestClient.Get<List<ContaContabilDTO>>("ContabilidadeGerencialAPI/ContasContabeis");
+
+                List<ContaContabilDTO> tmp = tmpRest.OrderBy(c => c.Classificacao).ToList();
+
+                contasPorIdDic = contas == null ? new Dictionary<int, ContaContabilDTO>() : contas.ToDictionary(e => e.Id);
+
+                contas = contas ?? new List<ContaContabilDTO>();
+                contas.Clear();
+
+                foreach (ContaContabilDTO obj in tmp)
                 {
-                    contasPorIdDic.Add(obj.Id, obj);
-                    contas.Add(obj);
+                    if (!contasPorIdDic.ContainsKey(obj.Id))
+                    {
+                        contasPorIdDic.Add(obj.Id, obj);
+                        contas.Add(obj);
+                    }
+                    else
+                    {
+                        ContaContabilDTO original = contasPorIdDic[obj.Id];
+
+                        contas.Add(original);
+
+                        if (original.TimeStamp.SequenceEqual(obj.TimeStamp))
+                            continue;
+
+                        ContaContabilDTO.Copia(obj, original);
+                    }
                 }
-                else
-                {
-                    ContaContabilDTO original = contasPorIdDic[obj.Id];
 
-                    contas.Add(original);
+                contasPorIdDic = contas.ToDictionary(u => u.Id);
+                contasPorCodigoDic = contas.Where(c => c.CodigoReduzido > 0).ToDictionary(c => c.CodigoReduzido);
 
-                    if (original.TimeStamp.SequenceEqual(obj.TimeStamp))
-                        continue;
-
-                    ContaContabilDTO.Copia(obj, original);
-                }
+                CalculaVersao();
             }
-
-            contasPorIdDic = contas.ToDictionary(u => u.Id);
-            contasPorCodigoDic = contas.Where(c => c.CodigoReduzido > 0).ToDictionary(c => c.CodigoReduzido);
-
-            CalculaVersao();
-
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()
@@ -226,6 +230,9 @@ namespace Facilities.Caches
 
         public void AdicionaConta(ContaContabilDTO conta)
         {
+            if (contas == null)
+                return; // reiniciado: a próxima leitura já traz a conta do servidor
+
             contas.Add(conta);
             var contasOrdenadas = contas.OrderBy(c => c.Classificacao).ToList();
             contas.Clear();
@@ -240,6 +247,9 @@ namespace Facilities.Caches
 
         public void ExcluiConta(ContaContabilDTO conta)
         {
+            if (contas == null)
+                return;
+
             contas.Remove(conta);
             contasPorIdDic.Remove(conta.Id);
 
@@ -252,6 +262,8 @@ namespace Facilities.Caches
         public override void Reinicia()
         {
             contas = null;
+            contasPorIdDic = null;
+            contasPorCodigoDic = null;
         }
     }
 }

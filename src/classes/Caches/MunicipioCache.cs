@@ -41,38 +41,43 @@ namespace Facilities.Caches
                 return;
 
             carregando = true;
-
-            List<MunicipioDTO> tmp = WebserviceClients.Rest.RestClient
-                .Get<List<MunicipioDTO>>("FinanceiroAPI/Municipios").OrderBy(m => m.NomeESiglaDoEstado).ToList();
-
-            municipiosDic = municipios == null ? new Dictionary<int, MunicipioDTO>() : municipios.ToDictionary(e => e.Id);
-
-            municipios = municipios ?? new List<MunicipioDTO>();
-            municipios.Clear();
-
-            foreach (MunicipioDTO obj in tmp)
+            try
             {
-                if (!municipiosDic.ContainsKey(obj.Id))
+                List<MunicipioDTO> tmp = WebserviceClients.Rest.RestClient
+                    .Get<List<MunicipioDTO>>("FinanceiroAPI/Municipios").OrderBy(m => m.NomeESiglaDoEstado).ToList();
+
+                municipiosDic = municipios == null ? new Dictionary<int, MunicipioDTO>() : municipios.ToDictionary(e => e.Id);
+
+                municipios = municipios ?? new List<MunicipioDTO>();
+                municipios.Clear();
+
+                foreach (MunicipioDTO obj in tmp)
                 {
-                    municipiosDic.Add(obj.Id, obj);
-                    municipios.Add(obj);
+                    if (!municipiosDic.ContainsKey(obj.Id))
+                    {
+                        municipiosDic.Add(obj.Id, obj);
+                        municipios.Add(obj);
+                    }
+                    else
+                    {
+                        MunicipioDTO original = municipiosDic[obj.Id];
+
+                        municipios.Add(original);
+
+                        if (original.TimeStamp.SequenceEqual(obj.TimeStamp))
+                            continue;
+
+                        MunicipioDTO.Copia(obj, original);
+                    }
                 }
-                else
-                {
-                    MunicipioDTO original = municipiosDic[obj.Id];
 
-                    municipios.Add(original);
-
-                    if (original.TimeStamp.SequenceEqual(obj.TimeStamp))
-                        continue;
-
-                    MunicipioDTO.Copia(obj, original);
-                }
+                municipiosDic = municipios.ToDictionary(e => e.Id);
+                CalculaVersao();
             }
-
-            CalculaVersao();
-
-            carregando = false;
+            finally
+            {
+                carregando = false;
+            }
         }
 
         public override void CalculaVersao()

@@ -34,7 +34,7 @@ namespace Facilities.Caches {
 
     public AnoAgricolaDTO AnoAgricolaAtual {
       get {
-        var idAnoAtual = Cache.ParametroDeSistemaCache.Consulta("ID_ANO_AGRICOLA_ATUAL").ValorAsInt;
+        var idAnoAtual = Cache.ParametroDeSistemaCache.Consulta("ID_ANO_AGRICOLA_ATUAL")?.ValorAsInt;
         var anoAtual = Consulta(idAnoAtual);
 
         if (!(anoAtual is null))
@@ -52,37 +52,41 @@ namespace Facilities.Caches {
     public override void Carrega() {
       if (carregando) return;
       carregando = true;
-      var listaAnosAgricolas = DataLinkProxy.DataLink.ListaAnosAgricolas();
-      #region Código para ajudar na definiçaõ de performance
-      anosAgricolasDic = anosAgricolas == null ?
-        new Dictionary<int, AnoAgricolaDTO>() :
-        anosAgricolas.ToDictionary(e => e.Id);
+      try {
+        var listaAnosAgricolas = DataLinkProxy.DataLink.ListaAnosAgricolas();
+        #region Código para ajudar na definiçaõ de performance
+        anosAgricolasDic = anosAgricolas == null ?
+          new Dictionary<int, AnoAgricolaDTO>() :
+          anosAgricolas.ToDictionary(e => e.Id);
 
-      if (anosAgricolas == null)
-        anosAgricolas = new List<AnoAgricolaDTO>();
+        if (anosAgricolas == null)
+          anosAgricolas = new List<AnoAgricolaDTO>();
 
-      anosAgricolas.Clear();
+        anosAgricolas.Clear();
 
-      foreach (var a in listaAnosAgricolas) {
-        if (!anosAgricolasDic.ContainsKey(a.Id)) {
-          anosAgricolasDic.Add(a.Id, a);
-          anosAgricolas.Add(a);
-          continue;
+        foreach (var a in listaAnosAgricolas) {
+          if (!anosAgricolasDic.ContainsKey(a.Id)) {
+            anosAgricolasDic.Add(a.Id, a);
+            anosAgricolas.Add(a);
+            continue;
+          }
+
+          var anoAgricolaAux = anosAgricolasDic[a.Id];
+          anosAgricolas.Add(anoAgricolaAux);
+          if (anoAgricolaAux.TimeStamp.SequenceEqual(a.TimeStamp))
+            continue;
+
+          AnoAgricolaDTO.Copia(a, anoAgricolaAux);
         }
 
-        var anoAgricolaAux = anosAgricolasDic[a.Id];
-        anosAgricolas.Add(anoAgricolaAux);
-        if (anoAgricolaAux.TimeStamp.SequenceEqual(a.TimeStamp))
-          continue;
+        #endregion
 
-        AnoAgricolaDTO.Copia(a, anoAgricolaAux);
+        anosAgricolasDic = anosAgricolas.ToDictionary(e => e.Id);
+        CalculaVersao();
       }
-
-      #endregion
-
-      CalculaVersao();
-
-      carregando = false;
+      finally {
+        carregando = false;
+      }
     }
 
     public override void CalculaVersao() {

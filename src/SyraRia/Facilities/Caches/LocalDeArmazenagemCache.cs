@@ -56,38 +56,41 @@ namespace Facilities.Caches
     public override void Carrega() {
       if (carregando) return;
       carregando = true;
-      var Locaiss = Services.Estoques
-                                  .ListaLocaisDeArmazenagem(classes.Login.SessionId)
-                                  .OrderBy(l => l.Nome).ToList();
-      #region Código para ajudar na definiçaõ de performance
-      locaisDic = locais == null ?
-        new Dictionary<int, LocalDeArmazenagemDTO>() :
-        locais.ToDictionary(l => l.Id);
+      try {
+        var Locaiss = Services.Estoques
+                                    .ListaLocaisDeArmazenagem(classes.Login.SessionId)
+                                    .OrderBy(l => l.Nome).ToList();
+        #region Código para ajudar na definiçaõ de performance
+        locaisDic = locais == null ?
+          new Dictionary<int, LocalDeArmazenagemDTO>() :
+          locais.ToDictionary(l => l.Id);
 
-      if (locais == null)
-        locais = new List<LocalDeArmazenagemDTO>();
+        if (locais == null)
+          locais = new List<LocalDeArmazenagemDTO>();
 
-      locais.Clear();
+        locais.Clear();
 
-      foreach (var l in Locaiss) {
-        if (!locaisDic.ContainsKey(l.Id)) {
-          locaisDic.Add(l.Id, l);
-          locais.Add(l);
-          continue;
+        foreach (var l in Locaiss) {
+          if (!locaisDic.ContainsKey(l.Id)) {
+            locaisDic.Add(l.Id, l);
+            locais.Add(l);
+            continue;
+          }
+
+          var lAux = locaisDic[l.Id];
+          locais.Add(lAux);
+
+          LocalDeArmazenagemDTO.Copia(l, lAux);
         }
 
-        var lAux = locaisDic[l.Id];
-        locais.Add(lAux);
+        locaisDic = locais.ToDictionary(u => u.Id);
+        #endregion
 
-        LocalDeArmazenagemDTO.Copia(l, lAux);
+        CalculaVersao();
       }
-
-      locaisDic = locais.ToDictionary(u => u.Id);
-      #endregion
-
-      CalculaVersao();
-
-      carregando = false;
+      finally {
+        carregando = false;
+      }
     }
 
     public override void CalculaVersao() {

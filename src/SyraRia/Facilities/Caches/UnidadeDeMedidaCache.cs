@@ -49,48 +49,51 @@ namespace Facilities.Caches {
     public override void Carrega() {
       if (carregando) return;
       carregando = true;
-      var UnidadesDeMedida = RestClient.Get<List<UnidadeDeMedidaDTO>>("EstoquesAPI/UnidadesDeMedida");
-      #region Código para ajudar na definiçaõ de performance
-      unidadesDic = unidades == null ?
-        new Dictionary<int, UnidadeDeMedidaDTO>() :
-        unidades.ToDictionary(e => e.Id);
+      try {
+        var UnidadesDeMedida = RestClient.Get<List<UnidadeDeMedidaDTO>>("EstoquesAPI/UnidadesDeMedida");
+        #region Código para ajudar na definiçaõ de performance
+        unidadesDic = unidades == null ?
+          new Dictionary<int, UnidadeDeMedidaDTO>() :
+          unidades.ToDictionary(e => e.Id);
 
-      if (unidades == null)
-        unidades = new List<UnidadeDeMedidaDTO>();
+        if (unidades == null)
+          unidades = new List<UnidadeDeMedidaDTO>();
 
-      unidades.Clear();
+        unidades.Clear();
 
-      foreach (var u in UnidadesDeMedida) {
-        if (!unidadesDic.ContainsKey(u.Id)) {
-          unidadesDic.Add(u.Id, u);
-          unidades.Add(u);
-          continue;
+        foreach (var u in UnidadesDeMedida) {
+          if (!unidadesDic.ContainsKey(u.Id)) {
+            unidadesDic.Add(u.Id, u);
+            unidades.Add(u);
+            continue;
+          }
+
+          var umAux = unidadesDic[u.Id];
+          unidades.Add(umAux);
+          if (umAux.TimeStamp.SequenceEqual(u.TimeStamp))
+            continue;
+
+          UnidadeDeMedidaDTO.Copia(u, umAux);
         }
 
-        var umAux = unidadesDic[u.Id];
-        unidades.Add(umAux);
-        if (umAux.TimeStamp.SequenceEqual(u.TimeStamp))
-          continue;
+        unidadesDic = unidades.ToDictionary(u => u.Id);
 
-        UnidadeDeMedidaDTO.Copia(u, umAux);
+        foreach (var u in unidades) {
+          if (!u.IdUnidadeBasica.HasValue)
+            continue;
+
+          if (!unidadesDic.ContainsKey(u.IdUnidadeBasica.Value))
+            continue;
+
+          u.UnidadeBasica = unidadesDic[u.IdUnidadeBasica.Value];
+        }
+        #endregion
+
+        CalculaVersao();
       }
-
-      unidadesDic = unidades.ToDictionary(u => u.Id);
-
-      foreach (var u in unidades) {
-        if (!u.IdUnidadeBasica.HasValue)
-          continue;
-
-        if (!unidadesDic.ContainsKey(u.IdUnidadeBasica.Value))
-          continue;
-
-        u.UnidadeBasica = unidadesDic[u.IdUnidadeBasica.Value];
+      finally {
+        carregando = false;
       }
-      #endregion
-
-      CalculaVersao();
-
-      carregando = false;
     }
 
     public override void CalculaVersao() {

@@ -76,7 +76,7 @@ namespace Facilities.Caches
         {
             get
             {
-                var lista = Itens.Where(item => item.Ativo && item.Grupo.ContaDeOrcamento?.GrupoDeOrcamentoAgricola == "CUSTOS VARIAVEIS" && item.Grupo.ContaDeOrcamento?.TipoDeCustoVariavel == "INSUMO").OrderBy(item => item.Nome);
+                var lista = Itens.Where(item => item.Ativo && item.Grupo?.ContaDeOrcamento?.GrupoDeOrcamentoAgricola == "CUSTOS VARIAVEIS" && item.Grupo?.ContaDeOrcamento?.TipoDeCustoVariavel == "INSUMO").OrderBy(item => item.Nome);
                 return lista.ToList();
             }
         }
@@ -123,6 +123,7 @@ namespace Facilities.Caches
                         ItemDeEstoqueDTO.Copia(item, itemExistente);
                     atualizaReferencias(itemExistente);
                 }
+                itensDic = itens.ToDictionary(e => e.Id);
                 CalculaVersao();
             }
             finally
@@ -153,6 +154,7 @@ namespace Facilities.Caches
 
         public void Adiciona(ItemDeEstoqueDTO item)
         {
+            if (itens == null) return; // limpo: a próxima leitura já traz o item do servidor
             itens.Add(item);
             itensDic.Add(item.Id,item);
             CalculaVersao();
@@ -160,6 +162,7 @@ namespace Facilities.Caches
 
         public void Exclui(ItemDeEstoqueDTO item)
         {
+            if (itens == null) return;
             itens.Remove(item);
             itensDic.Remove(item.Id);
             CalculaVersao();
@@ -167,6 +170,7 @@ namespace Facilities.Caches
         public void Limpa()
         {
             itens = null;
+            itensDic = null;
         }
 
         private void atualizaReferencias(ItemDeEstoqueDTO item)

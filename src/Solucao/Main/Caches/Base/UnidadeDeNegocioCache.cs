@@ -66,6 +66,7 @@ namespace Facilities.Caches
                     if (unidadeExistente.TimeStamp.SequenceEqual(unidade.TimeStamp)) continue;
                     UnidadeDeNegocioDTO.Copia(unidade, unidadeExistente);
                 }
+                unidadesDic = unidades.ToDictionary(e => e.Id);
                 CalculaVersao();
             }
             finally
