@@ -5,7 +5,7 @@ namespace Facilities.classes {
   public class FileNameFacilities {
     public static string GetFileExtension(string fileName) {
       var splitted = fileName.Split('.');
-      return splitted.Any() ? splitted.Last().ToUpper() : null;    
+      return splitted.Length > 1 ? splitted.Last().ToUpper() : null;    
     }
 
     public static string FileNameFromCurrentDateTime() {

@@ -37,7 +37,7 @@ namespace Facilities.classes {
       foreach (string splitted0 in source0)
       {
         int spaceForSplittedPosition = splitted[position].Length + splitted0.Length;
-        if (spaceForSplittedPosition > maxLength)
+        if (spaceForSplittedPosition > maxLength && position < splitted.Length - 1)
           position++;
 
         splitted[position] += splitted0 + " ";

@@ -56,7 +56,8 @@ namespace Facilities.Tests
             var nome = new TempFileFacilities().GenerateFileName(".xml");
 
             Assert.StartsWith(Path.GetTempPath(), nome);
-            Assert.Matches(@"^\d{14}\.xml$", Path.GetFileName(nome));
+            Assert.Matches(@"^\d{14}_[0-9a-f]{32}\.xml$", Path.GetFileName(nome));
+            Assert.NotEqual(nome, new TempFileFacilities().GenerateFileName(".xml"));
         }
     }
 }

@@ -66,5 +66,16 @@ namespace Facilities.Tests
             Assert.Equal(new string(' ', 8) + "um milhão duzentos e trinta e quatro mil quinhentos e ", cheque[1]);
             Assert.Equal("  sessenta e sete reais e oitenta centavos " + new string('*', 15), cheque[2]);
         }
+
+        [Fact]
+        public void ValorPorExtensoAlemDeDuasLinhasFicaTodoNaSegunda()
+        {
+            var extenso = "novecentos e noventa e nove milhões novecentos e noventa e nove mil novecentos e noventa e nove reais e noventa e nove centavos";
+
+            var cheque = linhas(new FormatadorDeCheque().FormataPadraoSicredi(Cheque(extenso)));
+
+            Assert.Equal(new string(' ', 8) + "novecentos e noventa e nove milhões novecentos e noventa e ", cheque[1]);
+            Assert.Equal("  nove mil novecentos e noventa e nove reais e noventa e nove centavos ", cheque[2]);
+        }
     }
 }

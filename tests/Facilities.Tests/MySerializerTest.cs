@@ -64,6 +64,7 @@ namespace Facilities.Tests
         public void TrocaCaracteresInvalidosEmXmlPorEspaco()
         {
             Assert.Equal("Soja  safra ção", MySerializer.CleanInvalidXmlChars("Soja\u0001\u001Fsafra\uFFFEção"));
+            Assert.Equal("Soja\tsafra\r\n ção \U0001F331", MySerializer.CleanInvalidXmlChars("Soja\tsafra\r\n\u0010ção \U0001F331"));
         }
     }
 }

@@ -9,7 +9,9 @@ namespace Infra.TypeExtension
 
         public static DateTime Parse(string data)
         {
-            return DateTime.ParseExact(data.Trim(), formatos, CultureInfo.CurrentCulture, DateTimeStyles.None);
+            return DateTime.TryParseExact(data.Trim(), formatos, CultureInfo.InvariantCulture, DateTimeStyles.None, out var valor)
+                ? valor
+                : DateTime.ParseExact(data.Trim(), formatos, CultureInfo.CurrentCulture, DateTimeStyles.None);
         }
 
         public static DateTime? ParseNull(string data)

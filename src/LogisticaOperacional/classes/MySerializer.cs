@@ -58,6 +58,7 @@ namespace Facilities.classes
             string data = "";
             int size = 0;
             byte[] buffer = new byte[16777216];
+            MemoryStream bytes = new MemoryStream();
 
             ICSharpCode.SharpZipLib.Zip.Compression.Streams.InflaterInputStream dout = new ICSharpCode.SharpZipLib.Zip.Compression.Streams.InflaterInputStream(new MemoryStream(compactedSerialized));
             try
@@ -67,7 +68,7 @@ namespace Facilities.classes
                     size = dout.Read(buffer, 0, buffer.Length);
                     if (size > 0)
                     {
-                        data += Encoding.UTF8.GetString(buffer, 0, size);
+                        bytes.Write(buffer, 0, size);
                     }
                     else
                     {
@@ -75,6 +76,7 @@ namespace Facilities.classes
                     }
                 }
                 dout.Close();
+                data = Encoding.UTF8.GetString(bytes.ToArray());
 
                 return DeserializeWithDCS<T>(data);
             }
@@ -89,7 +91,7 @@ namespace Facilities.classes
             // From xml spec valid chars: 
             // #x9 | #xA | #xD | [#x20-#xD7FF] | [#xE000-#xFFFD] | [#x10000-#x10FFFF]     
             // any Unicode character, excluding the surrogate blocks, FFFE, and FFFF.
-            string re = @"[^\x20-\uD7FF\uE000-\uFFFD\x10000-x10FFFF]";
+            string re = @"[^\x09\x0A\x0D\x20-\uD7FF\uE000-\uFFFD\uD800-\uDFFF]|[\uD800-\uDBFF](?![\uDC00-\uDFFF])|(?<![\uD800-\uDBFF])[\uDC00-\uDFFF]";
             
             return System.Text.RegularExpressions.Regex.Replace(text, re, " ");
         }

@@ -67,7 +67,7 @@ namespace Facilities.classes
             var preferencias = RecuperaPreferencias(nomeDaTela);
             foreach (System.Windows.Controls.DataGridColumn coluna in grid.Columns)
             {
-                if (coluna is System.Windows.Controls.DataGridTemplateColumn)
+                if (!(coluna is System.Windows.Controls.DataGridBoundColumn))
                     continue;
 
                 var c = ((System.Windows.Controls.DataGridBoundColumn)coluna);

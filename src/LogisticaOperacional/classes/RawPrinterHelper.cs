@@ -125,9 +125,9 @@ namespace Facilities.classes
 			pBytes = Marshal.StringToCoTaskMemAnsi(szString);
 
             // Send the converted ANSI string to the printer.
-            SendBytesToPrinter(szPrinterName, pBytes, dwCount);
+            bool bSuccess = SendBytesToPrinter(szPrinterName, pBytes, dwCount);
 			Marshal.FreeCoTaskMem(pBytes);
-			return true;
+			return bSuccess;
 		}
 
 		public static void SendStringToPrinter(string printerName, string value, System.Text.Encoding encoding)

@@ -16,7 +16,7 @@ namespace Facilities.classes
             var minute = now.Minute.ToString("00");
             var second = now.Second.ToString("00");
             extension = extension.Replace(".", string.Empty);
-            return tmp + year + month + day + hour + minute + second + "." + extension;
+            return tmp + year + month + day + hour + minute + second + "_" + Guid.NewGuid().ToString("N") + "." + extension;
         }
     }
 }
