@@ -37,7 +37,7 @@ namespace Facilities.Caches {
         var idAnoAtual = Cache.ParametroDeSistemaCache.Consulta("ID_ANO_AGRICOLA_ATUAL")?.ValorAsInt;
         var anoAtual = Consulta(idAnoAtual);
 
-        if (!(anoAtual is null))
+        if (anoAtual != null)
           return anoAtual;
 
         if (!AnosAgricolasAtivos.Any())

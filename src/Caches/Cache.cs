@@ -2,7 +2,6 @@ using Infra.TypeExtension;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Sockets;
 using DataTransfer.DTO;
 using GRDataLink;
 using WebserviceClients.Services;

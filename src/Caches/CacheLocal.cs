@@ -106,7 +106,7 @@ namespace Facilities.Caches
         public static List<EventoFinanceiro> EventosFinanceirosDeSaida => CacheLocal.EventosFinanceiros.Where(evento => evento.Natureza == "SAIDA").OrderBy(evento => evento.Nome).ToList();
 
         private static List<ContaDeEmailDTO> contasDeEmail;
-        public static List<ContaDeEmailDTO> ContasDeEmail { get { if (contasDeEmail != null) return contasDeEmail; var retorno = RestClient.Get<List<ContaDeEmailDTO>>("AdministracaoAPI/ContasDeEmail"); contasDeEmail = retorno.OrderBy(c => c.Descricao).ToList(); return contasDeEmail; } set => contasDeEmail = value; }
+        public static List<ContaDeEmailDTO> ContasDeEmail { get { if (contasDeEmail != null) return contasDeEmail; contasDeEmail = RestClient.Get<List<ContaDeEmailDTO>>("AdministracaoAPI/ContasDeEmail").OrderBy(c => c.Descricao).ToList(); return contasDeEmail; } set => contasDeEmail = value; }
 
         private static List<ContratoDeServicosProxy> contratosDeServicosAtivos;
         public static List<ContratoDeServicosProxy> ContratosDeServicosAtivos
@@ -164,7 +164,7 @@ namespace Facilities.Caches
         public static List<string> NomesDeRequisitantesDeMateriais { get => nomesDeRequisitantesDeMateriais ?? (nomesDeRequisitantesDeMateriais = Estoques.ListaNomesDeRequisitantes(Login.SessionId).ToList()); set => nomesDeRequisitantesDeMateriais = value; }
 
         private static List<string> especialidades;
-        public static List<string> Especialidades { get => especialidades ?? (especialidades = Compras.ListaEspecialidades(Login.SessionId).Select(e => e).ToList()); set => especialidades = value; }
+        public static List<string> Especialidades { get => especialidades ?? (especialidades = Compras.ListaEspecialidades(Login.SessionId).ToList()); set => especialidades = value; }
 
         private static List<MotoristaDTO> motoristas;
         public static List<MotoristaDTO> Motoristas { get { if (motoristas != null) return motoristas; motoristas = Graos.ListaMotoristas(Login.SessionId).ToList(); return motoristas; } set => motoristas = value; }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DataTransfer.DTO;
 using Infra.TypeExtension;
-using System.Net.Sockets;
 using GRDataLink;
 using WebserviceClients.Services;
 using Facilities.classes;
@@ -115,9 +114,7 @@ namespace Facilities.Caches
             carregando = true;
             try
             {
-                var tmpRest = RestClient.Get<List<ContaContabilDTO>>("ContabilidadeGerencialAPI/ContasContabeis");
-
-                List<ContaContabilDTO> tmp = tmpRest.OrderBy(c => c.Classificacao).ToList();
+                List<ContaContabilDTO> tmp = RestClient.Get<List<ContaContabilDTO>>("ContabilidadeGerencialAPI/ContasContabeis").OrderBy(c => c.Classificacao).ToList();
 
                 contasPorIdDic = contas == null ? new Dictionary<int, ContaContabilDTO>() : contas.ToDictionary(e => e.Id);
 

@@ -52,25 +52,25 @@ namespace Facilities.Caches
 			carregando = true;
 			try
 			{
-				var novos_empresas = DataLinkProxy.DataLink.ListaEmpresas();
+				var novasEmpresas = DataLinkProxy.DataLink.ListaEmpresas();
 
 				empresasDic = empresas == null ? new Dictionary<int, EmpresaDTO>() : empresas.ToDictionary(e => e.Id);
 				empresas = empresas ?? new List<EmpresaDTO>();
 				empresas.Clear();
-				foreach (EmpresaDTO novo_empresa in novos_empresas)
+				foreach (EmpresaDTO novaEmpresa in novasEmpresas)
 				{
-					if (!empresasDic.ContainsKey(novo_empresa.Id))
+					if (!empresasDic.ContainsKey(novaEmpresa.Id))
 					{
-						empresasDic.Add(novo_empresa.Id, novo_empresa);
-						empresas.Add(novo_empresa);
+						empresasDic.Add(novaEmpresa.Id, novaEmpresa);
+						empresas.Add(novaEmpresa);
 					}
 					else
 					{
-						EmpresaDTO empresa = empresasDic[novo_empresa.Id];
+						EmpresaDTO empresa = empresasDic[novaEmpresa.Id];
 						empresas.Add(empresa);
-						if (empresa.TimeStamp.SequenceEqual(novo_empresa.TimeStamp))
+						if (empresa.TimeStamp.SequenceEqual(novaEmpresa.TimeStamp))
 							continue;
-						EmpresaDTO.Copia(novo_empresa, empresa);
+						EmpresaDTO.Copia(novaEmpresa, empresa);
 					}
 				}
 
@@ -85,9 +85,9 @@ namespace Facilities.Caches
 
 		public void Ordena()
 		{
-			var empresas_ordenados = empresas.OrderBy(e => e.RazaoSocial).ToList();
+			var empresasOrdenadas = empresas.OrderBy(e => e.RazaoSocial).ToList();
 			empresas.Clear();
-			empresas.AddRange(empresas_ordenados);
+			empresas.AddRange(empresasOrdenadas);
 		}
 
 		public EmpresaDTO Consulta(int id)
@@ -125,10 +125,7 @@ namespace Facilities.Caches
 				return null;
 			var empresas = Empresas.Where(empresa => empresa.CnpjApenasNumeros == cnpjCpf);
 
-			EmpresaDTO empresa_pessoa = empresas.FirstOrDefault();
-
-			return
-				empresa_pessoa;
+			return empresas.FirstOrDefault();
 		}
 
 		public List<EmpresaDTO> ListaEmpresasAtivasPeloCnpjCpf(string cnpjCpf)
@@ -146,16 +143,14 @@ namespace Facilities.Caches
 
 		public List<EmpresaDTO> ListaEmpresasDistintas(IEnumerable<int> idsEmpresas)
 		{
-			var emp_dic = new Dictionary<string, EmpresaDTO>();
+			var empresasPorCnpjCpf = new Dictionary<string, EmpresaDTO>();
 			foreach (var empresa in Empresas.Where(e => idsEmpresas.Contains(e.Id)))
 			{
-				if (emp_dic.ContainsKey(empresa.CnpjCpf))
+				if (empresasPorCnpjCpf.ContainsKey(empresa.CnpjCpf))
 					continue;
-				emp_dic.Add(empresa.CnpjCpf, empresa);
+				empresasPorCnpjCpf.Add(empresa.CnpjCpf, empresa);
 			}
-			var emps = emp_dic.Values.ToList();
-			return
-				emps;
+			return empresasPorCnpjCpf.Values.ToList();
 		}
 
 		public List<EmpresaDTO> ListaEmpresasDistintasAtivas()

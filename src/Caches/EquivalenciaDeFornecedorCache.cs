@@ -16,8 +16,7 @@ namespace Facilities.Caches
         public static EquivalenciasFornecedorDTO.Item Consulta(int idFornecedor, string classe, string valor)
         {
             var equivalencias = recuperaEquivalenciasDoFornecedor(idFornecedor);
-            var item =  equivalencias.Itens.FirstOrDefault(e => e.Classe == classe && e.Valor.Trim().ToUpper()==valor.Trim().ToUpper());
-            return item;
+            return equivalencias.Itens.FirstOrDefault(e => e.Classe == classe && e.Valor.Trim().ToUpper()==valor.Trim().ToUpper());
         }
 
         public static void RemoveFornecedor(int idFornecedor)

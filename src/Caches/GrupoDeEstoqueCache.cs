@@ -39,8 +39,8 @@ namespace Facilities.Caches
         {
             get
             {
-                var grupos1 = from g in Grupos where g.Ativo orderby g.Nome select g;
-                return grupos1.ToList();
+                var gruposAtivos = from g in Grupos where g.Ativo orderby g.Nome select g;
+                return gruposAtivos.ToList();
             }
         }
 

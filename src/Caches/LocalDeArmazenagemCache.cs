@@ -35,7 +35,7 @@ namespace Facilities.Caches
 
         return (from l in locais join e in Cache.EmpresaCache.Empresas on l.IdEmpresa equals e.Id
                 orderby l.Nome
-                select new { l, e }).Select(a => a.l).ToList();
+                select l).ToList();
       }
     }
 
@@ -57,7 +57,7 @@ namespace Facilities.Caches
       if (carregando) return;
       carregando = true;
       try {
-        var Locaiss = Services.Estoques
+        var listaLocais = Services.Estoques
                                     .ListaLocaisDeArmazenagem(classes.Login.SessionId)
                                     .OrderBy(l => l.Nome).ToList();
         #region Código para ajudar na definiçaõ de performance
@@ -70,7 +70,7 @@ namespace Facilities.Caches
 
         locais.Clear();
 
-        foreach (var l in Locaiss) {
+        foreach (var l in listaLocais) {
           if (!locaisDic.ContainsKey(l.Id)) {
             locaisDic.Add(l.Id, l);
             locais.Add(l);

@@ -48,20 +48,20 @@ namespace Facilities.Caches
                 modelosDic = modelos == null ? new Dictionary<int, ModeloDeDocumentoDTO>() : modelos.ToDictionary(e => e.Id);
                 modelos = modelos ?? new List<ModeloDeDocumentoDTO>();
                 modelos.Clear();
-                foreach (var tag in listaModelos)
+                foreach (var modelo in listaModelos)
                 {
-                    if (!modelosDic.ContainsKey(tag.Id))
+                    if (!modelosDic.ContainsKey(modelo.Id))
                     {
-                        modelosDic.Add(tag.Id, tag);
-                        modelos.Add(tag);
+                        modelosDic.Add(modelo.Id, modelo);
+                        modelos.Add(modelo);
                     }
                     else
                     {
-                        var estadoAtual = modelosDic[tag.Id];
+                        var estadoAtual = modelosDic[modelo.Id];
                         modelos.Add(estadoAtual);
-                        if (estadoAtual.TimeStamp.SequenceEqual(tag.TimeStamp))
+                        if (estadoAtual.TimeStamp.SequenceEqual(modelo.TimeStamp))
                             continue;
-                        ModeloDeDocumentoDTO.Copia(tag, estadoAtual);
+                        ModeloDeDocumentoDTO.Copia(modelo, estadoAtual);
                     }
                 }
                 modelosDic = modelos.ToDictionary(e => e.Id);

@@ -38,14 +38,14 @@ namespace Facilities.Caches
         {
             get
             {
-                var m1 = from m in Moedas where 
+                var moedasAtivas = from m in Moedas where 
                              (m.Id == 1 ||
                              (m.DataDaPrimeiraCotacao != null && 
                              m.DataDaUltimaCotacao != null && 
                              m.ValorDaUltimaCotacaoVenda != null)) 
                          orderby m.Id select m;
                         
-                return m1.ToList();
+                return moedasAtivas.ToList();
             }
         }
         public override void Carrega()

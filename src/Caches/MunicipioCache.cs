@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DataTransfer.DTO;
 using Infra.TypeExtension;
-using System.Net.Sockets;
 using GRDataLink;
 using WebserviceClients.Services;
 using Facilities.classes;

@@ -127,9 +127,9 @@ namespace Facilities.Caches
         {
             foreach (var tag in Tags)
             {
-                var ass = tag.Associacoes.FirstOrDefault(a => a.Tela == tela);
-                if (ass == null) continue;
-                return ass;
+                var associacao = tag.Associacoes.FirstOrDefault(a => a.Tela == tela);
+                if (associacao == null) continue;
+                return associacao;
             }
             return null;
         }
@@ -138,9 +138,9 @@ namespace Facilities.Caches
         {
             foreach (var tag in Tags)
             {
-                var ass = tag.Associacoes.FirstOrDefault(a => a.Tela == tela);
-                if (ass == null) continue;
-                return Consulta(ass.IdTag);
+                var associacao = tag.Associacoes.FirstOrDefault(a => a.Tela == tela);
+                if (associacao == null) continue;
+                return Consulta(associacao.IdTag);
             }
             return null;
         }

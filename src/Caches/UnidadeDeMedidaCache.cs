@@ -50,7 +50,7 @@ namespace Facilities.Caches {
       if (carregando) return;
       carregando = true;
       try {
-        var UnidadesDeMedida = RestClient.Get<List<UnidadeDeMedidaDTO>>("EstoquesAPI/UnidadesDeMedida");
+        var unidadesDeMedida = RestClient.Get<List<UnidadeDeMedidaDTO>>("EstoquesAPI/UnidadesDeMedida");
         #region Código para ajudar na definiçaõ de performance
         unidadesDic = unidades == null ?
           new Dictionary<int, UnidadeDeMedidaDTO>() :
@@ -61,7 +61,7 @@ namespace Facilities.Caches {
 
         unidades.Clear();
 
-        foreach (var u in UnidadesDeMedida) {
+        foreach (var u in unidadesDeMedida) {
           if (!unidadesDic.ContainsKey(u.Id)) {
             unidadesDic.Add(u.Id, u);
             unidades.Add(u);

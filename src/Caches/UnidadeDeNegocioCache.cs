@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -11,11 +12,11 @@ namespace Facilities.Caches
     // ReSharper disable once InconsistentNaming
     public class UnidadeDeNegocioCache : CacheBase
     {
-        private System.Collections.Generic.List<UnidadeDeNegocioDTO> unidades;
+        private List<UnidadeDeNegocioDTO> unidades;
 
-        private System.Collections.Generic.Dictionary<int, UnidadeDeNegocioDTO> unidadesDic;
+        private Dictionary<int, UnidadeDeNegocioDTO> unidadesDic;
 
-        public System.Collections.Generic.List<UnidadeDeNegocioDTO> Unidades
+        public List<UnidadeDeNegocioDTO> Unidades
         {
             get
             {
@@ -33,13 +34,13 @@ namespace Facilities.Caches
             }
         }
 
-        public System.Collections.Generic.List<UnidadeDeNegocioDTO> UnidadesMaes => Unidades.Where(u => !u.IdUnidadeMae.HasValue).OrderBy(u => u.Nome).ToList();
+        public List<UnidadeDeNegocioDTO> UnidadesMaes => Unidades.Where(u => !u.IdUnidadeMae.HasValue).OrderBy(u => u.Nome).ToList();
 
-        public System.Collections.Generic.List<UnidadeDeNegocioDTO> UnidadesMaesAtivas => Unidades.Where(u => !u.IdUnidadeMae.HasValue && u.Ativa).OrderBy(u => u.Nome).ToList();
+        public List<UnidadeDeNegocioDTO> UnidadesMaesAtivas => Unidades.Where(u => !u.IdUnidadeMae.HasValue && u.Ativa).OrderBy(u => u.Nome).ToList();
 
-        public System.Collections.Generic.List<UnidadeDeNegocioDTO> UnidadesFilhas => Unidades.Where(u => u.IdUnidadeMae.HasValue).OrderBy(u => u.Nome).ToList();
+        public List<UnidadeDeNegocioDTO> UnidadesFilhas => Unidades.Where(u => u.IdUnidadeMae.HasValue).OrderBy(u => u.Nome).ToList();
 
-        public System.Collections.Generic.List<UnidadeDeNegocioDTO> UnidadesFilhasAtivas => Unidades.Where(u => u.IdUnidadeMae.HasValue && u.Ativa).OrderBy(u => u.Nome).ToList();
+        public List<UnidadeDeNegocioDTO> UnidadesFilhasAtivas => Unidades.Where(u => u.IdUnidadeMae.HasValue && u.Ativa).OrderBy(u => u.Nome).ToList();
 
         public override void Carrega()
         {
@@ -49,8 +50,8 @@ namespace Facilities.Caches
             try
             {
                 var lista = Services.ContabilidadeGerencial.ListaUnidadesDeNegocio(Login.SessionId).ToList();
-                unidadesDic = unidades == null ? new System.Collections.Generic.Dictionary<int, UnidadeDeNegocioDTO>() : unidades.ToDictionary(e => e.Id);
-                unidades = unidades ?? new System.Collections.Generic.List<UnidadeDeNegocioDTO>();
+                unidadesDic = unidades == null ? new Dictionary<int, UnidadeDeNegocioDTO>() : unidades.ToDictionary(e => e.Id);
+                unidades = unidades ?? new List<UnidadeDeNegocioDTO>();
                 unidades.Clear();
                 foreach (var unidade in lista)
                 {
