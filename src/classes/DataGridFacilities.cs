@@ -8,7 +8,7 @@ namespace Facilities.classes {
   public static class DataGridFacilities {
     private static decimal[,] clipBoardData;
     private static int numberOfRows;
-    private static int numberOfColums;
+    private static int numberOfColumns;
     private static string[] rowsInClipboard;
 
     public static void Copy(this DataGridView grid) {
@@ -21,11 +21,11 @@ namespace Facilities.classes {
       unselectSelectedCells(grid);
       rowsInClipboard = getRowRange();
       numberOfRows = getNumberOfRows();
-      numberOfColums = getNumberOfColumns();
+      numberOfColumns = getNumberOfColumns();
       validateCellArea(grid);
       validateReadOnlyCells(grid);
-      clipBoardData = new decimal[numberOfRows, numberOfColums];
-      clipBoardData = tranformClipboardData();
+      clipBoardData = new decimal[numberOfRows, numberOfColumns];
+      clipBoardData = transformClipboardData();
       pasteData(grid);
       Cursor.Current = Cursors.Default;
     }
@@ -124,19 +124,19 @@ namespace Facilities.classes {
       return grid.RowCount > 0 ? grid.Rows[grid.RowCount - 1] : null;
     }
 
-    private static decimal[,] tranformClipboardData() {
+    private static decimal[,] transformClipboardData() {
       for (int rowClipBoard = 0; rowClipBoard < numberOfRows; rowClipBoard ++) {
         string[] itensColumnClipboard = rowsInClipboard[rowClipBoard].Split('\t');
-        for (int columClipBoard = 0; columClipBoard < numberOfColums; columClipBoard++) {
-          decimal dado = Convert.ToDecimal(itensColumnClipboard[columClipBoard]);
-          clipBoardData[rowClipBoard,columClipBoard] = dado;
+        for (int columnClipBoard = 0; columnClipBoard < numberOfColumns; columnClipBoard++) {
+          decimal dado = Convert.ToDecimal(itensColumnClipboard[columnClipBoard]);
+          clipBoardData[rowClipBoard,columnClipBoard] = dado;
         }
       }
       return clipBoardData;
     }
 
     private static int getNumberOfRows() {
-      return Convert.ToInt32(rowsInClipboard.Length);
+      return rowsInClipboard.Length;
     }
 
     private static int getNumberOfColumns() {
@@ -147,7 +147,7 @@ namespace Facilities.classes {
       int rowAtual = (grid.SelectedCells.Count > 0) ? grid.SelectedCells[0].RowIndex : grid.CurrentCell.RowIndex;
       int colAtual = (grid.SelectedCells.Count > 0) ? grid.SelectedCells[0].ColumnIndex : grid.CurrentCell.ColumnIndex;
       for (int i = 0; i < numberOfRows; i++) {
-        for (int j = 0; j < numberOfColums; j++) {
+        for (int j = 0; j < numberOfColumns; j++) {
           var colIndex = colAtual + j;
           var rowIndex = rowAtual + i;
           grid.Rows[rowIndex].Cells[colIndex].Value = clipBoardData[i,j];
@@ -155,7 +155,7 @@ namespace Facilities.classes {
       }
     }
 
-    private delegate void SetCell(DataGridView grid, int i, int o);
+    private delegate void SetCell(DataGridView grid, int colIndex, int rowIndex);
 
     private static string[] getRowRange() {
       char[] rowDelimiter = { '\r', '\n' };
@@ -193,9 +193,9 @@ namespace Facilities.classes {
         throw new Exception("Número de linhas insuficiente!");
 
       string clipboardRow = rowsInClipboard.First();
-      int clipboardColumCount = clipboardRow.Split('\t').Length;
-      int gridColumCount = grid.ColumnCount - grid.CurrentCell.ColumnIndex;
-      if (gridColumCount < clipboardColumCount)
+      int clipboardColumnCount = clipboardRow.Split('\t').Length;
+      int gridColumnCount = grid.ColumnCount - grid.CurrentCell.ColumnIndex;
+      if (gridColumnCount < clipboardColumnCount)
         throw new Exception("Número de colunas insuficiente!");
     }
 
@@ -203,7 +203,7 @@ namespace Facilities.classes {
       int rowAtual = (grid.SelectedCells.Count > 0) ? grid.SelectedCells[0].RowIndex : grid.CurrentCell.RowIndex;
       int colAtual = (grid.SelectedCells.Count > 0) ? grid.SelectedCells[0].ColumnIndex : grid.CurrentCell.ColumnIndex;
       for (int i = 0; i < numberOfRows; i++) {
-        for (int j = 0; j < numberOfColums; j++) {
+        for (int j = 0; j < numberOfColumns; j++) {
           var colIndex = colAtual + j;
           var rowIndex = rowAtual + i;
           if (grid.Rows[rowIndex].Cells[colIndex].ReadOnly)

@@ -8,11 +8,11 @@ namespace Facilities.classes {
   public class DropFacilities {
     public string FileDrop(DragEventArgs args) {
       if (args.Data.GetDataPresent(DataFormats.FileDrop)) {
-        string[] Files = (string[]) args.Data.GetData(DataFormats.FileDrop);
-        if (Files.Count() > 1)
+        string[] files = (string[]) args.Data.GetData(DataFormats.FileDrop);
+        if (files.Count() > 1)
           throw new Exception("Apenas um arquivo por vez!");
 
-        return Files[0];
+        return files[0];
       }
 
       if (args.Data.GetDataPresent("FileGroupDescriptor")) {

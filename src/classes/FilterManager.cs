@@ -98,9 +98,9 @@ namespace Facilities.classes {
 
     public void SetItem(int index, T item) {
       T oldItem = FilteredData[index];
-      int originalDataindex = OriginalData.IndexOf(oldItem);
+      int originalDataIndex = OriginalData.IndexOf(oldItem);
       FilteredData[index] = item;
-      OriginalData[originalDataindex] = item;
+      OriginalData[originalDataIndex] = item;
       FilteredData.ResetItem(index);
     }
 
@@ -218,15 +218,15 @@ namespace Facilities.classes {
       if (propertyValue == null)
         return string.Empty;
 
-      Type nullableType = propertyValue.GetType();
+      Type valueType = propertyValue.GetType();
 
-      if (nullableType == typeof(string))
+      if (valueType == typeof(string))
         value = propertyValue as string;
-      else if (nullableType == typeof(int) || nullableType == typeof(int?))
+      else if (valueType == typeof(int) || valueType == typeof(int?))
         value = (propertyValue as int?).Formatted();
-      else if (nullableType == typeof(decimal) || nullableType == typeof(decimal?))
+      else if (valueType == typeof(decimal) || valueType == typeof(decimal?))
         value = (propertyValue as decimal?).Formatted();
-      else if (nullableType == typeof(DateTime) || nullableType == typeof(DateTime?))
+      else if (valueType == typeof(DateTime) || valueType == typeof(DateTime?))
         value = (propertyValue as DateTime?).Value.ToString("dd/MM/yyyy");
       else 
         value = null;
@@ -239,13 +239,13 @@ namespace Facilities.classes {
 
     private BindingList<T> select(BindingList<T> source, Filter filter) {
       BindingList<T> selected = new BindingList<T>();
-      var selectedVoptionsalues = filter.Options.SelectedCaptions();
-      if (selectedVoptionsalues.Count == filter.Options.Count)
+      var selectedValues = filter.Options.SelectedCaptions();
+      if (selectedValues.Count == filter.Options.Count)
         return source;
 
       foreach (var item in source) {
         string value = getPropertyValue(item, filter.Name);
-        if (selectedVoptionsalues.Contains(value))
+        if (selectedValues.Contains(value))
           selected.Add(item);
       }
 

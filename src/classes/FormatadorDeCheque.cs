@@ -8,13 +8,13 @@ namespace Facilities.classes {
 
     public string FormataPadraoSicredi(ChequeDTO cheque) {
       result = new StringBuilder();
-      string[] maximanizedText = split(cheque.ValorPorExtenso, 58);
+      string[] lines = split(cheque.ValorPorExtenso, 58);
 
       write(50, string.Format("({0:#,##0.00})", cheque.Valor));
       skip(1);
-      write(8, string.IsNullOrEmpty(maximanizedText[1]) ? maximanizedText[0].PadRight(58, '*') : maximanizedText[0]);
+      write(8, string.IsNullOrEmpty(lines[1]) ? lines[0].PadRight(58, '*') : lines[0]);
       skip(1);
-      write(2, maximanizedText[1].PadRight(56, '*'));
+      write(2, lines[1].PadRight(56, '*'));
       skip(1);
       write(2, cheque.NomeDoFavorecido);
       skip(1);
@@ -30,17 +30,17 @@ namespace Facilities.classes {
     private string[] split(string source, int maxLength)	{
       string[] splitted = new string[] { string.Empty, string.Empty };
 
-      string[] source0 = source.Split(' ', ',');
+      string[] words = source.Split(' ', ',');
 
       int position = 0;
 
-      foreach (string splitted0 in source0)
+      foreach (string word in words)
       {
-        int spaceForSplittedPosition = splitted[position].Length + splitted0.Length;
+        int spaceForSplittedPosition = splitted[position].Length + word.Length;
         if (spaceForSplittedPosition > maxLength && position < splitted.Length - 1)
           position++;
 
-        splitted[position] += splitted0 + " ";
+        splitted[position] += word + " ";
       }
 
       return splitted;

@@ -22,8 +22,8 @@ namespace Facilities.classes
 
         public static string GetPreferencia(string nomeDaVariavel)
         {
-            var d = Preferencias.SingleOrDefault(c => c.NomeDaVariavel.Equals(nomeDaVariavel));
-            return d?.ValorDaVariavel;
+            var preferencia = Preferencias.SingleOrDefault(c => c.NomeDaVariavel.Equals(nomeDaVariavel));
+            return preferencia?.ValorDaVariavel;
         }
 
         public static string GetPreferencia(string nomeDaVariavel, string valorDefault)
@@ -82,14 +82,14 @@ namespace Facilities.classes
             return valor == null ? valorDefault : MyDate.ParseNull(valor);
         }
 
-        public static List<int>  GetPreferenciaAsIntList(string nomeDavariavel)
+        public static List<int>  GetPreferenciaAsIntList(string nomeDaVariavel)
         {
-            return GetPreferencia(nomeDavariavel).ToIntList(",");
+            return GetPreferencia(nomeDaVariavel).ToIntList(",");
         }
 
-        public static List<int> GetPreferenciaAsIntList(string nomeDavariavel, List<int> valorDefault)
+        public static List<int> GetPreferenciaAsIntList(string nomeDaVariavel, List<int> valorDefault)
         {
-            var valores = GetPreferencia(nomeDavariavel).ToIntList(",");
+            var valores = GetPreferencia(nomeDaVariavel).ToIntList(",");
             return (valores != null && valores.Any()) ? valores : valorDefault;
         }
 

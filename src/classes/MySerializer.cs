@@ -18,7 +18,7 @@ namespace Facilities.classes
             MemoryStream stream = new MemoryStream();
             serializer.WriteObject(stream, obj);
 
-            return (Encoding.UTF8.GetString(stream.GetBuffer(), 0, (int)stream.Position));
+            return Encoding.UTF8.GetString(stream.GetBuffer(), 0, (int)stream.Position);
         }
 
         public static T DeserializeWithDCS<T>(string serialized)
@@ -60,12 +60,12 @@ namespace Facilities.classes
             byte[] buffer = new byte[16777216];
             MemoryStream bytes = new MemoryStream();
 
-            ICSharpCode.SharpZipLib.Zip.Compression.Streams.InflaterInputStream dout = new ICSharpCode.SharpZipLib.Zip.Compression.Streams.InflaterInputStream(new MemoryStream(compactedSerialized));
+            ICSharpCode.SharpZipLib.Zip.Compression.Streams.InflaterInputStream inflater = new ICSharpCode.SharpZipLib.Zip.Compression.Streams.InflaterInputStream(new MemoryStream(compactedSerialized));
             try
             {
                 while (true)
                 {
-                    size = dout.Read(buffer, 0, buffer.Length);
+                    size = inflater.Read(buffer, 0, buffer.Length);
                     if (size > 0)
                     {
                         bytes.Write(buffer, 0, size);
@@ -75,7 +75,7 @@ namespace Facilities.classes
                         break;
                     }
                 }
-                dout.Close();
+                inflater.Close();
                 data = Encoding.UTF8.GetString(bytes.ToArray());
 
                 return DeserializeWithDCS<T>(data);

@@ -52,10 +52,9 @@ namespace Facilities.classes
             }
 
             var source = webBrowser.Document.GetElementById("Impressao").GetAttribute("src");
-            var replace = source.Replace("data:image/png;base64, ", "");
-            var data = Convert.FromBase64String(replace);
-          
-            return data;
+            var base64 = source.Replace("data:image/png;base64, ", "");
+
+            return Convert.FromBase64String(base64);
         }
     }
 

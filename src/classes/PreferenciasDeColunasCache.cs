@@ -70,10 +70,10 @@ namespace Facilities.classes
                 if (!(coluna is System.Windows.Controls.DataGridBoundColumn))
                     continue;
 
-                var c = ((System.Windows.Controls.DataGridBoundColumn)coluna);
-                var b = ((System.Windows.Data.Binding)c.Binding);
+                var colunaVinculada = (System.Windows.Controls.DataGridBoundColumn)coluna;
+                var binding = (System.Windows.Data.Binding)colunaVinculada.Binding;
 
-                var nomeDaColuna = b.Path.Path;
+                var nomeDaColuna = binding.Path.Path;
                 var prefs = preferencias.FirstOrDefault(p => p.NomeDaColuna == nomeDaColuna);
 
                 if (prefs == null)
@@ -89,7 +89,7 @@ namespace Facilities.classes
                     preferencias.Add(prefs);
                 }
 
-                c.Visibility = prefs.IsVisivel ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
+                colunaVinculada.Visibility = prefs.IsVisivel ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
             }
         }
     }
